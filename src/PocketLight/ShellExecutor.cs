@@ -16,12 +16,12 @@ namespace PocketLight
 			// The trailing null char terminates the string for native code; pinning keeps the
 			// address fixed during the call.
 			gchFile = GCHandle.Alloc((fullPath + '\0').ToCharArray(), GCHandleType.Pinned);
-			sei.lpFile = (IntPtr)((int)gchFile.AddrOfPinnedObject() + 4);
+			sei.lpFile = gchFile.AddrOfPinnedObject();
 			sei.nShow = 1;
 			GCHandle gchVerb;
 			gchVerb = new GCHandle();
 			gchVerb = GCHandle.Alloc(("Open" + '\0').ToCharArray(), GCHandleType.Pinned);
-			sei.lpVerb = (IntPtr)((int)gchVerb.AddrOfPinnedObject() + 4);
+			sei.lpVerb = gchVerb.AddrOfPinnedObject();
 
 			bool rc = ShellExecuteEx(sei);
 			return rc;
@@ -33,6 +33,7 @@ namespace PocketLight
 		/// <summary>
 		/// A class, so it is marshalled by reference as the structure pointer.
 		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
 		sealed class ShellExecuteInfo
 		{
 			/// <summary>
