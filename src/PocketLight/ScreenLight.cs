@@ -43,9 +43,9 @@ namespace PocketLight
                     if (_hBacklightReq == IntPtr.Zero)
                     {
                         // D0 is full power; the returned handle is what On reports, so a zero
-                        // return leaves On false.
+                        // return leaves On false and the form as it was.
                         _hBacklightReq = SetPowerRequirement(_backlightName, CEDEVICE_POWER_STATE.D0, POWER_NAME, System.IntPtr.Zero, 0);
-                        if(_hostForm != null)
+                        if(_hBacklightReq != IntPtr.Zero && _hostForm != null)
                         {
                             _hostForm.WindowState = FormWindowState.Maximized;
                             _hostForm.FormBorderStyle = FormBorderStyle.None;

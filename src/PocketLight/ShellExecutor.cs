@@ -24,6 +24,8 @@ namespace PocketLight
 			sei.lpVerb = gchVerb.AddrOfPinnedObject();
 
 			bool rc = ShellExecuteEx(sei);
+			gchFile.Free();
+			gchVerb.Free();
 			return rc;
 		}
 
@@ -41,7 +43,8 @@ namespace PocketLight
 			/// </summary>
 			public uint cbSize = 60; 
 
-			public uint fMask = 0x00000040;
+			// No SEE_MASK_NOCLOSEPROCESS: nothing would close the process handle.
+			public uint fMask = 0;
 
 			public IntPtr hwnd = IntPtr.Zero;
 			public IntPtr lpVerb = IntPtr.Zero; //"Open"
