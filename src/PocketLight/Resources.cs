@@ -6,7 +6,7 @@ namespace PocketLight
 {
 	public class Resources
 	{
-		private static Stream GetResourceStrem(string resourceFileName)
+		private static Stream GetResourceStream(string resourceFileName)
 		{
 			Assembly assm = Assembly.GetExecutingAssembly();
 			// With an assembly named PocketLight, "light.png" becomes
@@ -18,8 +18,8 @@ namespace PocketLight
 		public static Bitmap LoadBitmap(string resourceFileName)
 		{ 
 			// A missing resource yields a null stream, which the Bitmap constructor rejects.
-			Stream S = GetResourceStrem(resourceFileName);
-			return new Bitmap(S);
+			Stream stream = GetResourceStream(resourceFileName);
+			return new Bitmap(stream);
 		}
 	}
 }
