@@ -19,7 +19,6 @@ namespace PocketLight
 			sei.lpFile = gchFile.AddrOfPinnedObject();
 			sei.nShow = 1;
 			GCHandle gchVerb;
-			gchVerb = new GCHandle();
 			gchVerb = GCHandle.Alloc(("Open" + '\0').ToCharArray(), GCHandleType.Pinned);
 			sei.lpVerb = gchVerb.AddrOfPinnedObject();
 
