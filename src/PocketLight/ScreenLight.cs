@@ -6,7 +6,7 @@ namespace PocketLight
 {
     public class ScreenLight
     {
-        static IntPtr _hBacklightReq = System.IntPtr.Zero;
+        static IntPtr _hBacklightReq = IntPtr.Zero;
         static string _backlightName = "BKL1:";
         static Form _hostForm = null;
         static MainMenu _hostFormMenu = null;
@@ -44,7 +44,7 @@ namespace PocketLight
                     {
                         // D0 is full power; the returned handle is what On reports, so a zero
                         // return leaves On false and the form as it was.
-                        _hBacklightReq = SetPowerRequirement(_backlightName, CEDEVICE_POWER_STATE.D0, POWER_NAME, System.IntPtr.Zero, 0);
+                        _hBacklightReq = SetPowerRequirement(_backlightName, CEDEVICE_POWER_STATE.D0, POWER_NAME, IntPtr.Zero, 0);
                         if(_hBacklightReq != IntPtr.Zero && _hostForm != null)
                         {
                             _hostForm.WindowState = FormWindowState.Maximized;
@@ -64,7 +64,7 @@ namespace PocketLight
                     if (_hBacklightReq != IntPtr.Zero)
                     {
                         ReleasePowerRequirement(_hBacklightReq);
-                        _hBacklightReq = System.IntPtr.Zero;
+                        _hBacklightReq = IntPtr.Zero;
                         if (_hostForm != null)
                         {
                             _hostForm.WindowState = FormWindowState.Normal;
